@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class HelpPaper : MonoBehaviour {
+    void OnClick()
+    {
+        gameObject.SetActive(false);
+    }
+}

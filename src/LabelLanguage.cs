@@ -1,0 +1,9 @@
+public enum LabelLanguage
+{
+    english,
+    chinese,
+    korea,
+    japanese,
+    russia,
+    spain
+}

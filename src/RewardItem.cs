@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class RewardItem {
+	[SerializeField] public string id;
+	[SerializeField] public int amount;
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Trap11Trigger : MonoBehaviour {
+
+	void OnTriggerEnter()
+	{
+		if(Player.self.m_playerState == PlayerState.dead)return;
+		// Only invincibility avoids this trap; armour turns death into a hurt.
+		if(Player.self.invincibleLastTime > 0)return;
+		
+		if(Player.self.attribute.Armor>0)
+		{
+			Player.self.OnHurt();
+		}else
+		{		
+			Player.self.Dead(true);
+		}
+	}
+}
