@@ -112,11 +112,17 @@ namespace UnityEngine
 			Input.keysDown.Clear();
 		}
 
+		/// <summary>Calls the behaviours running as the phase begins; one turned on meanwhile waits for the next frame.</summary>
 		static void CallAll(Message message)
 		{
-			foreach (Component c in components.ToArray())
+			List<MonoBehaviour> running = new List<MonoBehaviour>();
+			foreach (Component c in components)
 			{
-				if (c is MonoBehaviour mb && mb.started && Messages(mb.GetType())[(int)message] != null && mb.isActiveAndEnabled) Call(mb, message);
+				if (c is MonoBehaviour mb && mb.started && Messages(mb.GetType())[(int)message] != null && mb.isActiveAndEnabled) running.Add(mb);
+			}
+			foreach (MonoBehaviour mb in running)
+			{
+				if (mb.isActiveAndEnabled) Call(mb, message);
 			}
 		}
 
@@ -161,6 +167,23 @@ namespace UnityEngine
 				if (found != null) return found;
 			}
 			return null;
+		}
+
+		internal static Object[] FindObjectsOfType(Type type)
+		{
+			List<Object> found = new List<Object>();
+			foreach (GameObject root in roots) CollectActive(root, type, found);
+			return found.ToArray();
+		}
+
+		static void CollectActive(GameObject go, Type type, List<Object> found)
+		{
+			if (!go.activeInHierarchy) return;
+			foreach (Component c in go.components)
+			{
+				if (type.IsInstanceOfType(c)) found.Add(c);
+			}
+			foreach (Transform child in go.transform.children) CollectActive(child.gameObject, type, found);
 		}
 
 		internal static Camera MainCamera()

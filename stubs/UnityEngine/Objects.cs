@@ -41,6 +41,12 @@ namespace UnityEngine
 			Engine.Destroy(o);
 		}
 
+		/// <summary>The active components of that type in the scene, in scene order.</summary>
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			return Engine.FindObjectsOfType(type);
+		}
+
 		public override string ToString() { return name; }
 	}
 

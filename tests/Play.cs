@@ -1,0 +1,57 @@
+// Loads the example's scene with a new player's saved values and drives it with the example's commands.
+using System.IO;
+using UnityEngine;
+
+public static class Play
+{
+	/// <summary>A new player: an empty prefs file, with the given values stored before the start.</summary>
+	public static string NewPrefs(params (string key, string value)[] stored)
+	{
+		string path = Path.GetTempFileName();
+		PlayerPrefs.FilePath = path;
+		foreach (var (key, value) in stored) Store(key, value);
+		return path;
+	}
+
+	public static void Store(string key, string value)
+	{
+		PlayerPrefs.SetString(MD5Code.Encode(key), MD5Code.Encode(value));
+	}
+
+	public static string Stored(string key)
+	{
+		return MD5Code.Decode(PlayerPrefs.GetString(MD5Code.Encode(key), MD5Code.Encode("")));
+	}
+
+	/// <summary>Starts the game as the example does, on that prefs file.</summary>
+	public static void Start(string prefsPath = null, int seed = 1)
+	{
+		Engine.Echo = false;
+		GameScene.Load(prefsPath ?? NewPrefs(), seed);
+		Engine.Step();
+	}
+
+	/// <summary>Runs the commands, one a line; returns what they printed.</summary>
+	public static string Do(string commands)
+	{
+		string output = "";
+		foreach (string line in commands.Split('\n')) output += Commands.Run(line);
+		return output;
+	}
+
+	public static GameObject Find(string path)
+	{
+		return GameObject.Find(path);
+	}
+
+	public static bool Active(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		return go != null && go.activeInHierarchy;
+	}
+
+	public static string Label(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+}
