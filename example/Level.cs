@@ -106,13 +106,13 @@ public static partial class GameScene
 		piece.AddComponent<StreetUtil>().myRoadUtil = road;
 		ObjectUtil objects = piece.AddComponent<ObjectUtil>();
 		objects.coin = Obj("coins", piece);
-		for (int lane = -1; lane <= 1; lane += 2)
+		for (int lane = 0; lane < 2; lane++)
 		{
-			GameObject spline = Obj("coinSpline" + (lane + 1), objects.coin);
+			GameObject spline = Obj("coinSpline" + lane, objects.coin);
 			spline.AddComponent<SplineController>();
 			for (int n = 0; n < 3; n++)
 			{
-				At(Obj("node" + n, spline), new Vector3(lane * 10, 2, 15 + n * 35));
+				At(Obj("node" + n, spline), new Vector3(lane * 12, 0, 15 + n * 35));
 			}
 		}
 		objects.skill = Obj("anchors", piece);
@@ -122,7 +122,60 @@ public static partial class GameScene
 		Box(Obj("fall", piece), new Vector3(0, -40, Length / 2), new Vector3(400, 10, 400), true).gameObject.AddComponent<FallTrigger>();
 		Box(Obj("canHit", piece), new Vector3(0, 10, 2), new Vector3(Width, 20, 4), true).gameObject.AddComponent<CanHitTrigger>().canHit = true;
 		AddTraps(piece, objects, traps);
+		Decorate(piece);
 		return Engine.MakePrefab(piece);
+	}
+
+	/// <summary>A trigger box across the road at z, holding component T.</summary>
+	static T Across<T>(GameObject piece, string name, float z, float depth = 4) where T : Component
+	{
+		GameObject go = At(Obj(name, piece), new Vector3(0, 0, z));
+		Box(go, new Vector3(0, 10, 0), new Vector3(Width, 20, depth), true);
+		return go.AddComponent<T>();
+	}
+
+	/// <summary>The props of particular pieces: tutorial hints, guided sections, stage changes.</summary>
+	static void Decorate(GameObject piece)
+	{
+		string name = piece.name;
+		if (name == "tutorial_1" || name == "tutorial_2")
+		{
+			TutorialType[] types = name == "tutorial_1" ? new[] { TutorialType.tilt, TutorialType.turn } : new[] { TutorialType.jump, TutorialType.slide };
+			for (int i = 0; i < 2; i++)
+			{
+				TutorialTrigger hint = Across<TutorialTrigger>(piece, "tutorial" + i, 20 + i * 50);
+				hint.type = types[i];
+				hint.tutorialKey = "tutorial_" + types[i];
+			}
+		}
+		else if (name.StartsWith("level4_turn"))
+		{
+			// A guided section: the runner rides naviSpline from z 10 to 80, faster and without
+			// jumps after z 50, and takes control back at its end.
+			GameObject path = Obj("naviSpline", piece);
+			SplineController spline = path.AddComponent<SplineController>();
+			spline.duration = 2.5f;
+			float[] xs = { 0, 6, -6, 0 };
+			for (int n = 0; n < xs.Length; n++)
+			{
+				At(Obj("node" + n, path), new Vector3(xs[n], 0, 10 + n * 70 / 3f));
+			}
+			CanHitTrigger enter = Across<CanHitTrigger>(piece, "naviEnter", 7);
+			enter.autoNavigation = true;
+			enter.spline = spline;
+			SplineAcceleration pace = Across<SplineAcceleration>(piece, "naviPace", 50);
+			pace.acceleration = 1.5f;
+			Across<CanHitTrigger>(piece, "naviLeave", 80, 16).canHit = true;
+		}
+		else if (name == "scene_connect")
+		{
+			Across<LevelTrigger>(piece, "forest", 5).level = 0;
+			Across<AroundController>(piece, "around", 50).shift = -30;
+		}
+		else if (name.StartsWith("scene_to"))
+		{
+			Across<CameraTrigger>(piece, "stage", 5).toLevel = name[name.Length - 1] - '0';
+		}
 	}
 
 	static GameObject Straight(string name, string[] traps)
@@ -181,6 +234,13 @@ public static partial class GameScene
 			item.AddComponent(trigger);
 		}
 		item.AddComponent<TreasureTrigger>().treasureId = (40000 + index).ToString();
+		if (index == 1)
+		{
+			item.AddComponent<Rotate>();
+			GameObject range = Obj("magnetRange", item);
+			Box(range, new Vector3(0, 5, 0), new Vector3(60, 20, 60), true);
+			range.AddComponent<CoinMove>();
+		}
 		return Engine.MakePrefab(item);
 	}
 

@@ -82,7 +82,7 @@ public class ObjectUtil : MonoBehaviour {
         // Random.Range(0,100) yields 0..99. With levelChangeCount 1 the roll must beat 48, so 51
         // of 100 rolls pass. From 25 level changes on, the threshold is 0 or less and every roll
         // but 0 passes.
-        if (controllerCount > 0 && Random.Range(0, 100) > 50 - RoadManager.self.levelChangeCount * 2) {
+        if (show && controllerCount > 0 && Random.Range(0, 100) > 50 - RoadManager.self.levelChangeCount * 2) {
             int index = Random.Range(0, controllerCount);
             SplineController spline = coinControllers[index];
             spline.Setup(true);

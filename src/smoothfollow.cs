@@ -118,7 +118,10 @@ public class smoothfollow : MonoBehaviour {
         curDistance = Mathf.Lerp(curDistance, curAttribute.distance, Time.deltaTime * 5f);
         curShift=Mathf.Lerp(curShift, targetShift, Time.deltaTime * 5f);
 
-        NormalFollow();
+        if (Player.self.autoNavigation)
+            NaviFollow();
+        else
+            NormalFollow();
     }
 
     void NormalFollow()

@@ -39,6 +39,33 @@ public static class Play
 		return output;
 	}
 
+	/// <summary>Starts the game, skipping the intro, and starts a run from the choose screen.</summary>
+	public static void StartRun(string prefsPath = null, int seed = 1)
+	{
+		Start(prefsPath ?? NewPrefs(), seed);
+		Store("skip_animation", "1");
+		Do("send PanelManager ClickStart\nsend PanelManager ClickPlay");
+	}
+
+	/// <summary>Lets the game run a frame at a time until the condition holds; false when time runs out.</summary>
+	public static bool Until(System.Func<bool> condition, float seconds = 30)
+	{
+		for (int i = 0; i < seconds * 50 && !condition(); i++) Do("wait 0.02");
+		return condition();
+	}
+
+	static readonly System.Reflection.FieldInfo turnType = typeof(Player).GetField("turnType", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+	/// <summary>Runs on, turning left (key A) at every turn box entered, until the condition holds.</summary>
+	public static bool RunTurningLeft(System.Func<bool> condition, float seconds = 60)
+	{
+		for (int i = 0; i < seconds * 50 && !condition(); i++)
+		{
+			Do((Player.TurnType)turnType.GetValue(Player.self) != Player.TurnType.none ? "key A" : "wait 0.02");
+		}
+		return condition();
+	}
+
 	public static GameObject Find(string path)
 	{
 		return GameObject.Find(path);

@@ -46,7 +46,7 @@ public class SplineTests
 			Vector3 p = coin.transform.position;
 			if (count == 0)
 			{
-				Assert.True(Vector3.Distance(p, spline.Find("node0").position) < 0.01f || Vector3.Distance(p, piece.transform.Find("coins/coinSpline2/node0").position) < 0.01f);
+				Assert.True(Vector3.Distance(p, spline.Find("node0").position) < 0.01f || Vector3.Distance(p, piece.transform.Find("coins/coinSpline1/node0").position) < 0.01f);
 			}
 			else
 			{

@@ -41,6 +41,7 @@ public class UICheckbox : MonoBehaviour
 		get { return mChecked; }
 		set
 		{
+			if (mChecked == value) return;
 			mChecked = value;
 			if (eventReceiver != null) eventReceiver.SendMessage(functionName, value);
 		}
