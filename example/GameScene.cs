@@ -131,6 +131,7 @@ public static partial class GameScene
 			At(Obj("node" + i, path), nodes[i]);
 		}
 		follow.pathController = spline;
+		player.naviSpline = spline;
 	}
 
 	static CameraAttribute Stage(Color fog, float fogStart, float far)

@@ -127,10 +127,10 @@ public static partial class GameScene
 	}
 
 	/// <summary>A trigger box across the road at z, holding component T.</summary>
-	static T Across<T>(GameObject piece, string name, float z, float depth = 4) where T : Component
+	static T Across<T>(GameObject piece, string name, float z, float depth = 4, float width = Width) where T : Component
 	{
 		GameObject go = At(Obj(name, piece), new Vector3(0, 0, z));
-		Box(go, new Vector3(0, 10, 0), new Vector3(Width, 20, depth), true);
+		Box(go, new Vector3(0, 10, 0), new Vector3(width, 20, depth), true);
 		return go.AddComponent<T>();
 	}
 
@@ -160,12 +160,25 @@ public static partial class GameScene
 			{
 				At(Obj("node" + n, path), new Vector3(xs[n], 0, 10 + n * 70 / 3f));
 			}
+			Box(Obj("wideFloor", piece), new Vector3(0, -0.5f, Length / 2), new Vector3(Width + 24, 1, Length), false);
 			CanHitTrigger enter = Across<CanHitTrigger>(piece, "naviEnter", 7);
 			enter.autoNavigation = true;
 			enter.spline = spline;
-			SplineAcceleration pace = Across<SplineAcceleration>(piece, "naviPace", 50);
+			SplineAcceleration pace = Across<SplineAcceleration>(piece, "naviPace", 50, 4, 60);
 			pace.acceleration = 1.5f;
-			Across<CanHitTrigger>(piece, "naviLeave", 80, 16).canHit = true;
+			// A drop beside the path: a runner tilted far right there falls.
+			Box(At(Obj("drop", piece), new Vector3(32, 0, 38)), new Vector3(0, 10, 0), new Vector3(16, 20, 14), true).gameObject.AddComponent<NaviJumpTrigger>();
+			Across<CanHitTrigger>(piece, "naviLeave", 80, 16, 60).canHit = true;
+		}
+		else if (name.StartsWith("level3_turn"))
+		{
+			GameObject fx = Obj("fire", piece, false);
+			Across<RenderUtil>(piece, "fireStart", 10).fxObjs = new[] { fx };
+		}
+		else if (name.Contains("_third_"))
+		{
+			// A pillar on the right of the road.
+			Box(At(Obj("pillar", piece), new Vector3(14, 0, 90)), new Vector3(0, 10, 0), new Vector3(8, 20, 4), true).gameObject.AddComponent<DeadTrigger>().hurtArmor = true;
 		}
 		else if (name == "scene_connect")
 		{
@@ -208,16 +221,39 @@ public static partial class GameScene
 		return piece;
 	}
 
+	/// <summary>The trap tags a piece may draw, each with its util and two positions on the road.</summary>
 	static void AddTraps(GameObject piece, ObjectUtil objects, string[] traps)
 	{
 		if (traps == null)
 		{
 			return;
 		}
+		objects.activeTrapTags = traps;
 		Transform[] positions = new Transform[2];
 		for (int i = 0; i < positions.Length; i++)
 		{
 			positions[i] = At(Obj("trapPosition" + i, piece), new Vector3(0, 0, 45 + i * 30)).transform;
+		}
+		foreach (string tag in traps)
+		{
+			System.Type type = System.Type.GetType("Trap" + tag.Substring(5) + "Util, Game");
+			Component util = piece.AddComponent(type);
+			System.Reflection.FieldInfo field = type.GetField("positions");
+			if (field != null)
+			{
+				field.SetValue(util, positions);
+			}
+			if (util is Trap03Util)
+			{
+				GameObject path = Obj("trapSpline", piece);
+				((Trap03Util)util).controller = path.AddComponent<SplineController>();
+				At(Obj("node0", path), new Vector3(-15, 0, 60));
+				At(Obj("node1", path), new Vector3(15, 0, 60));
+			}
+			else if (util is Trap11Util)
+			{
+				((Trap11Util)util).shiftLength = 10;
+			}
 		}
 	}
 
@@ -234,6 +270,10 @@ public static partial class GameScene
 			item.AddComponent(trigger);
 		}
 		item.AddComponent<TreasureTrigger>().treasureId = (40000 + index).ToString();
+		if (index > 4)
+		{
+			item.AddComponent<Rotate1>();
+		}
 		if (index == 1)
 		{
 			item.AddComponent<Rotate>();
@@ -253,10 +293,81 @@ public static partial class GameScene
 		return name == "magnet" ? (Component)skill.AddComponent<MagnetTrigger>() : skill.AddComponent<InvincibleTrigger>();
 	}
 
+	/// <summary>trap NN: its trigger, and the moving parts that carry it.</summary>
 	static GameObject Trap(int index)
 	{
 		GameObject trap = Obj("trap " + index.ToString("D2"));
-		Box(trap, new Vector3(0, 5, 0), new Vector3(Width, 10, 4), true);
+		GameObject hit = trap;
+		switch (index)
+		{
+			case 2:
+				hit = Obj("spines", trap);
+				hit.AddComponent<SpineTrapControl>();
+				break;
+			case 4:
+				hit = Obj("saw", trap);
+				hit.AddComponent<SawControl>();
+				break;
+			case 5:
+				hit = At(Obj("stone", trap), new Vector3(0, 40, 0));
+				hit.AddComponent<FallStoneControl>();
+				Box(At(Obj("activer", trap), new Vector3(0, 0, -40)), new Vector3(0, 10, 0), new Vector3(Width, 20, 4), true).gameObject.AddComponent<TrapActiver>().trapObject = hit;
+				break;
+			case 6:
+				hit = At(Obj("stone", At(Obj("swing", trap), new Vector3(0, 30, 0)).AddComponent<RoundStoneControl>().gameObject), new Vector3(0, -28, 0));
+				break;
+			case 7:
+				hit = Obj("door", trap);
+				hit.AddComponent<SpineDoorControl>();
+				break;
+			case 8:
+				Trap08Movement closing = trap.AddComponent<Trap08Movement>();
+				closing.lStone = Obj("lStone", trap).transform;
+				closing.rStone = Obj("rStone", trap).transform;
+				closing.lStart = At(Obj("lStart", trap), new Vector3(-Width, 0, 0)).transform;
+				closing.lEnd = At(Obj("lEnd", trap), new Vector3(-5, 0, 0)).transform;
+				closing.rStart = At(Obj("rStart", trap), new Vector3(Width, 0, 0)).transform;
+				closing.rEnd = At(Obj("rEnd", trap), new Vector3(5, 0, 0)).transform;
+				break;
+			case 9:
+				hit = Obj("door", trap);
+				hit.AddComponent<StoneDoorControl>();
+				break;
+			case 10:
+				hit = Obj("board", trap);
+				MoveBoardControl board = hit.AddComponent<MoveBoardControl>();
+				board.start = At(Obj("boardStart", trap), new Vector3(-Width, 0, 0)).transform;
+				board.end = At(Obj("boardEnd", trap), new Vector3(Width, 0, 0)).transform;
+				Box(At(Obj("idle", hit), new Vector3(0, 0, -40)), new Vector3(0, 10, 0), new Vector3(200, 20, 4), true).gameObject.AddComponent<IdleTrigger>();
+				break;
+			case 11:
+				hit = Obj("stub", trap);
+				GameObject stubTrigger = Obj("stubTrigger", At(Obj("stubAnchor", trap), new Vector3(0, 0, -30)));
+				Box(stubTrigger, new Vector3(0, 10, 0), new Vector3(Width, 20, 4), true);
+				stubTrigger.AddComponent<StubTrigger>().stubController = hit.AddComponent<StubControl>();
+				break;
+			case 12:
+				Box(trap, new Vector3(0, 10, -40), new Vector3(Width, 20, 40), true);
+				hit = At(Obj("monster", trap), new Vector3(0, 0, 10));
+				Animation ani = hit.AddComponent<Animation>();
+				foreach (string clip in new[] { "chr_monster_idle", "chr_monster_run", "chr_monster_attack" })
+				{
+					Clip(ani, clip, 1, WrapMode.Loop);
+				}
+				Trap12Movement chase = trap.AddComponent<Trap12Movement>();
+				chase.ani = ani;
+				chase.monster = hit.transform;
+				hit.AddComponent<Trap12Trigger>().ani = ani;
+				break;
+		}
+		System.Type trigger = System.Type.GetType("Trap" + index.ToString("D2") + "Trigger, Game");
+		if (index != 12)
+		{
+			hit.AddComponent(trigger ?? (index == 13 ? typeof(HurtTrigger) : index == 14 ? typeof(SlideTrigger) : typeof(JumpTrigger)));
+		}
+		// Barriers span the road; stones, saws, doors, boards and the monster are narrower.
+		bool narrow = System.Array.IndexOf(new[] { 3, 4, 5, 6, 7, 9, 10, 12 }, index) >= 0;
+		Box(hit, new Vector3(0, 5, 0), new Vector3(narrow ? 10 : Width, 10, 2), true);
 		return Engine.MakePrefab(trap);
 	}
 }

@@ -66,14 +66,17 @@ public class PanelManager : MonoBehaviour
 
     public void ReportHighScore(int score)
     {
+        Social.ReportScore(score, "high_score", null);
     }
 
     public void ReportRichList(int money)
     {
+        Social.ReportScore(money, "rich_list", null);
     }
 
     public void AchievementUnlock(string achievementId)
     {
+        Social.ReportProgress(achievementId, 100, null);
     }
 
     /// <summary>

@@ -78,6 +78,7 @@ public class RoadManager : MonoBehaviour {
     }
 
     public void reset() {
+        StopCoroutine("checkVersion");
         skillCount = 0;
         canPutTreasure = true;
         showCoin = false;

@@ -232,6 +232,7 @@ public class smoothfollow : MonoBehaviour {
         isWander = false;
         Player.self.m_playerState = PlayerState.normal;
         Player.self.attribute.InitArmor();
+        RoadManager.self.StartCoroutine("checkVersion");
         if (wanderSound.isPlaying)
             wanderSound.Stop();
 

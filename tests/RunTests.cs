@@ -189,11 +189,12 @@ public class RunTests
 			Play.Do("key W\nwait 0.1");
 			Assert.True(Runner.y > 3);
 			Assert.True(Player.self.naviLookPoint.y < Runner.y);
-			Play.Do("tilt 1\nwait 0.6");
-			Assert.InRange(Local().x, 10, 26.01f);
+			Play.Do("tilt -1\nwait 0.6");
+			Assert.InRange(Local().x, -26.01f, -10);
 			Assert.True(Play.Until(() => Local().z > 55, 3));
 			Assert.Equal(1.5f, Player.self.naviAcceleration);
-			Play.Do("tilt 0\nwait 0.3\nkey W\nwait 0.1");
+			Play.Do("tilt 0\nkey W\nwait 0.1");
+			Assert.True(Player.self.autoNavigation);
 			Assert.Equal(0, Runner.y, 1);
 			Assert.True(Play.Until(() => !Player.self.autoNavigation, 3));
 			Assert.InRange(Local().z, 68, 88);

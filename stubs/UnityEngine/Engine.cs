@@ -408,6 +408,22 @@ namespace UnityEngine
 			return c;
 		}
 
+		/// <summary>Starts the behaviour's coroutine method of that name, of any access.</summary>
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, string methodName)
+		{
+			Coroutine c = StartCoroutine(mb, (IEnumerator)FindMethod(mb.GetType(), methodName).Invoke(mb, new object[0]));
+			if (c != null) c.methodName = methodName;
+			return c;
+		}
+
+		internal static void StopCoroutines(MonoBehaviour mb, string methodName)
+		{
+			foreach (Coroutine c in coroutines)
+			{
+				if (c.owner == mb && c.methodName == methodName) c.done = true;
+			}
+		}
+
 		static void Advance(Coroutine c)
 		{
 			try

@@ -103,6 +103,11 @@ namespace UnityEngine
 			return null;
 		}
 
+		public Component GetComponent(Type type)
+		{
+			return components.Find(c => type.IsInstanceOfType(c));
+		}
+
 		public T GetComponentInChildren<T>() where T : class
 		{
 			if (!activeInHierarchy) return null;
@@ -135,6 +140,7 @@ namespace UnityEngine
 		public bool CompareTag(string t) { return gameObject.tag == t; }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
+		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 		public Animation animation { get { return GetComponent<Animation>(); } }
@@ -167,6 +173,7 @@ namespace UnityEngine
 	{
 		internal readonly MonoBehaviour owner;
 		internal readonly IEnumerator routine;
+		internal string methodName;
 		internal float waitUntil;
 		internal int readyFrame;
 		internal Coroutine waitFor;
@@ -179,6 +186,8 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+		public Coroutine StartCoroutine(string methodName) { return Engine.StartCoroutine(this, methodName); }
+		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.InvokeRepeating(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }

@@ -1,0 +1,323 @@
+using System;
+using com.joymeng.PaymentSdkV2;
+using UnityEngine;
+using Xunit;
+
+public class HazardTests
+{
+	static Vector3 Runner { get { return Player.self.transform.position; } }
+
+	static GameObject Place(string tag, float ahead)
+	{
+		GameObject go = ObjectPool.self.getObject(tag);
+		go.transform.position = Runner + Vector3.forward * ahead;
+		go.transform.rotation = Quaternion.identity;
+		go.SetActive(true);
+		return go;
+	}
+
+	static Component Holder(Transform t, Type type)
+	{
+		Component found = t.GetComponent(type);
+		for (int i = 0; found == null && i < t.childCount; i++) found = Holder(t.GetChild(i), type);
+		return found;
+	}
+
+	static void Paid(Action body)
+	{
+		PaymentJoy.answer = PaymentResultCode.PAYMENT_SUCCESS;
+		try { body(); }
+		finally { PaymentJoy.answer = PaymentResultCode.PAYMENT_FAILED; }
+	}
+
+	/// <summary>
+	/// Each trigger kind's rule: the runner in a state (armor, invincible, jumping, sliding; "high"
+	/// for a raised trap) meets it, and is killed, hurt (loses one armor) or let through.
+	/// </summary>
+	[Theory]
+	[InlineData("trap 01", typeof(Trap01Trigger), "plain", "dead")]
+	[InlineData("trap 01", typeof(Trap01Trigger), "jump", "safe")]
+	[InlineData("trap 01", typeof(Trap01Trigger), "high jump", "dead")]
+	[InlineData("trap 01", typeof(Trap01Trigger), "high slide", "safe")]
+	[InlineData("trap 02", typeof(Trap02Trigger), "armor", "hurt")]
+	[InlineData("trap 02", typeof(Trap02Trigger), "slide", "safe")]
+	[InlineData("trap 03", typeof(Trap03Trigger), "slide", "dead")]
+	[InlineData("trap 03", typeof(Trap03Trigger), "armor", "hurt")]
+	[InlineData("trap 04", typeof(Trap04Trigger), "armor", "hurt")]
+	[InlineData("trap 05", typeof(Trap05Trigger), "armor", "dead")]
+	[InlineData("trap 05", typeof(Trap05Trigger), "invincible", "safe")]
+	[InlineData("trap 06", typeof(Trap06Trigger), "slide armor", "dead")]
+	[InlineData("trap 07", typeof(Trap07Trigger), "armor", "hurt")]
+	[InlineData("trap 08", typeof(Trap08Trigger), "high", "dead")]
+	[InlineData("trap 08", typeof(Trap08Trigger), "high slide", "safe")]
+	[InlineData("trap 09", typeof(Trap09Trigger), "slide", "safe")]
+	[InlineData("trap 09", typeof(Trap09Trigger), "armor", "dead")]
+	[InlineData("trap 10", typeof(Trap10Trigger), "jump", "safe")]
+	[InlineData("trap 10", typeof(Trap10Trigger), "armor", "hurt")]
+	[InlineData("trap 11", typeof(Trap11Trigger), "jump", "dead")]
+	[InlineData("trap 12", typeof(Trap12Trigger), "armor", "hurt")]
+	[InlineData("trap 12", typeof(Trap12Trigger), "invincible", "safe")]
+	[InlineData("trap 13", typeof(HurtTrigger), "armor", "hurt")]
+	[InlineData("trap 13", typeof(HurtTrigger), "plain", "dead")]
+	[InlineData("trap 14", typeof(SlideTrigger), "slide", "safe")]
+	[InlineData("trap 14", typeof(SlideTrigger), "armor", "dead")]
+	[InlineData("trap 15", typeof(JumpTrigger), "invincible", "dead")]
+	[InlineData("trap 15", typeof(JumpTrigger), "jump", "safe")]
+	[InlineData("level1_third_a", typeof(DeadTrigger), "armor", "hurt")]
+	[InlineData("level1_third_a", typeof(FallTrigger), "invincible", "dead")]
+	public void EachTriggerKindAppliesItsRule(string tag, Type kind, string state, string outcome)
+	{
+		Play.StartRun();
+		Play.Do("wait 0.5");
+		if (!state.Contains("armor")) Player.self.attribute.Armor = 0;
+		GameObject trap = ObjectPool.self.getObject(tag);
+		trap.SetActive(true);
+		Component trigger = Holder(trap.transform, kind);
+		if (state.Contains("high")) trigger.SendMessage("SetHigh", true);
+		if (state.Contains("invincible")) Player.self.invincibleLastTime = 5;
+		if (state.Contains("jump")) Player.self.doingJump = true;
+		if (state.Contains("slide")) Player.self.downLastTime = 1;
+		int armor = Player.self.attribute.Armor;
+
+		trigger.SendMessage("OnTriggerEnter", Player.self.GetComponent<Collider>());
+		Play.Do("wait 0.02");
+		if (kind == typeof(Trap12Trigger) && outcome == "hurt")
+		{
+			Assert.True(trigger.GetComponent<Animation>().IsPlaying("chr_monster_attack"));
+			Assert.Equal(armor, Player.self.attribute.Armor);
+			Play.Do("wait 0.4");
+		}
+
+		Assert.Equal(outcome == "dead", Player.self.m_playerState == PlayerState.dead);
+		Assert.Equal(outcome == "hurt" ? armor - 1 : armor, Player.self.attribute.Armor);
+	}
+
+	[Fact]
+	public void ArmorLostPlaysTheHitShowsTheIconsAndChangesClothes()
+	{
+		Play.StartRun(Play.NewPrefs(("20001_level", "1")));
+		Material clothes = Play.Find("Player/santa/cloth").GetComponent<Renderer>().sharedMaterial;
+		Assert.Equal("santa_clothes1", clothes.GetTexture("_MainTex").name);
+		Play.Do("wait 0.5");
+		Place("trap 13", 10);
+		Play.Do("wait 0.5");
+		Assert.Equal(1, Player.self.attribute.Armor);
+		Assert.True(Play.Find("Player/santa/hit").GetComponent<AudioSource>().isPlaying);
+		Assert.False(Play.Active("Panels/playPanel/armor2"));
+		Place("trap 13", 10);
+		Play.Do("wait 0.5");
+		Assert.Equal(0, Player.self.attribute.Armor);
+		Assert.Equal("santa_clothes0", clothes.GetTexture("_MainTex").name);
+		Assert.False(Play.Active("Panels/playPanel/armor1"));
+		Assert.Equal(PlayerState.normal, Player.self.m_playerState);
+	}
+
+	[Fact]
+	public void PiecesLayTrapsByTheirTagsThroughTheUtilsAndHandThemBack()
+	{
+		Play.Start();
+		GameObject piece = ObjectPool.self.getObject("level2_second_a");
+		piece.transform.position = new Vector3(500, 0, 0);
+		piece.SetActive(true);
+		ObjectUtil objects = piece.GetComponent<ObjectUtil>();
+		int Laid() => System.Array.FindAll(UnityEngine.Object.FindObjectsOfType(typeof(Transform)), o => System.Array.IndexOf(objects.activeTrapTags, o.name) >= 0 && ((Transform)o).parent == null && ((Transform)o).position.y < 500).Length;
+		for (int i = 0; i < 20 && Laid() == 0; i++) objects.ShowTrap();
+		Assert.True(Laid() > 0);
+		piece.SetActive(false);
+		Assert.Equal(0, Laid());
+	}
+
+	[Fact]
+	public void MovingObstaclesStartAndMove()
+	{
+		Play.StartRun();
+		Play.Do("wait 0.5");
+		Player.self.invincibleLastTime = 100;
+		Transform stone = Place("trap 05", 60).transform.Find("stone");
+		Transform board = Place("trap 10", 70).transform.Find("board");
+		Transform stub = Place("trap 11", 80).transform.Find("stub");
+		Transform monster = Place("trap 12", 55).transform.Find("monster");
+		Transform saw = Place("trap 04", 40).transform.Find("saw");
+		Transform swing = Place("trap 06", 40).transform.Find("swing");
+		Transform door = Place("trap 07", 40).transform.Find("door");
+		Transform spines = Place("trap 02", 40).transform.Find("spines");
+		Transform stoneDoor = Place("trap 09", 40).transform.Find("door");
+		Transform closing = Place("trap 08", 40).transform.Find("lStone");
+		Transform coin = Place("item 01", 300).transform;
+		Vector3 stoneAt = stone.position, boardAt = board.position, monsterAt = monster.position;
+		Quaternion sawAt = saw.localRotation, swingAt = swing.localRotation, coinAt = coin.localRotation;
+		Vector3 doorAt = door.localPosition, spinesAt = spines.localPosition, stoneDoorAt = stoneDoor.position, closingAt = closing.position;
+		Play.Do("wait 0.4");
+		Assert.Equal(stoneAt, stone.position);
+		Assert.Equal(boardAt, board.position);
+		Assert.Equal(Quaternion.identity, stub.localRotation);
+		Assert.NotEqual(sawAt, saw.localRotation);
+		Assert.NotEqual(swingAt, swing.localRotation);
+		Assert.NotEqual(doorAt, door.localPosition);
+		Assert.NotEqual(spinesAt, spines.localPosition);
+		Assert.NotEqual(stoneDoorAt, stoneDoor.position);
+		Assert.NotEqual(closingAt, closing.position);
+		Assert.NotEqual(coinAt, coin.localRotation);
+
+		Play.Do("wait 1.5");
+		Assert.True(stone.position.y < stoneAt.y - 10);
+		Assert.True(board.position.x > boardAt.x);
+		Assert.NotEqual(Quaternion.identity, stub.localRotation);
+		Assert.True(Vector3.Distance(monster.position, Runner) < Vector3.Distance(monsterAt, Runner));
+		Assert.True(monster.GetComponent<Animation>().IsPlaying("chr_monster_run"));
+		Assert.Equal(PlayerState.normal, Player.self.m_playerState);
+	}
+
+	[Fact]
+	public void TrapRidesItsSplineAndFireTurnsOnAtItsTrigger()
+	{
+		Play.Start();
+		GameObject piece = ObjectPool.self.getObject("level4_turn_a");
+		piece.transform.position = new Vector3(500, 0, 0);
+		piece.SetActive(true);
+		piece.GetComponent<Trap03Util>().Init("trap 03");
+		Transform path = piece.transform.Find("trapSpline");
+		Play.Do("wait 0.1");
+		GameObject trap = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(Trap03Trigger)), t => true) is Trap03Trigger tt ? tt.gameObject : null;
+		float x = trap.transform.position.x;
+		Play.Do("wait 1");
+		Assert.NotEqual(x, trap.transform.position.x);
+		Assert.InRange(trap.transform.position.x, path.Find("node0").position.x, path.Find("node1").position.x);
+		Assert.Equal(path.Find("node0").position.z, trap.transform.position.z, 3);
+
+		GameObject fire = ObjectPool.self.getObject("level3_turn_a");
+		fire.SetActive(true);
+		fire.transform.Find("fireStart").SendMessage("OnTriggerEnter", Player.self.GetComponent<Collider>());
+		Assert.True(fire.transform.Find("fire").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void DeathPushesTheRagdollAsksReviveThenBanksAndStoresRecords()
+	{
+		Play.StartRun(Play.NewPrefs(("max_score", "100000"), ("total_distance", "995"), ("00000_amount", "10")));
+		Play.Do("wait 0.5");
+		Player.self.attribute.CurCoin += 3;
+		Player.self.attribute.CurDistance = 12;
+		Place("level4_turn_a", 0).transform.Find("drop").SendMessage("OnTriggerEnter", Player.self.GetComponent<Collider>());
+		Play.Do("wait 0.1");
+		Rigidbody ragdoll = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(Rigidbody)), r => true) as Rigidbody;
+		Assert.True(ragdoll.velocity.magnitude > 0);
+		Assert.False(Play.Active("Player/santa"));
+
+		Play.Do("wait 1.5");
+		Assert.Contains("PaymentJoy.doCharge 5", Engine.Log);
+		Assert.Equal(13, PersistValues.self.CryStal);
+		Assert.Equal(100000, PersistValues.self.MaxScore);
+		Assert.Equal(3, PersistValues.self.MaxCoin);
+		Assert.Equal(12, PersistValues.self.MaxDistance);
+		Assert.Equal(1007, PersistValues.self.TotalDistance);
+		Assert.Equal(1, PersistValues.self.PlayTime);
+		Assert.Contains("Social: achievement 30001christmas 100%", Engine.Log);
+		Assert.DoesNotContain("Social: achievement 30101christmas 100%", Engine.Log);
+		string show = Play.Do("show");
+		Assert.StartsWith("panels: Book failPanel", show);
+		Assert.Contains("failPanel/crystalLabel: 3", show);
+		Assert.Contains("failPanel/distanceLabel: 12", show);
+		Assert.False(Play.Active("Panels/dailyRewardPanel"));
+	}
+
+	[Fact]
+	public void DailyRewardShowsOnTheFailPanelWhenDue()
+	{
+		Play.StartRun(Play.NewPrefs());
+		DailyOnLine.self.DailyMissionComplete = 7;
+		Play.Do("wait 0.5");
+		Player.self.Dead(true);
+		Play.Do("wait 1.5");
+		Assert.True(Play.Active("Panels/dailyRewardPanel"));
+		Assert.Equal(1, ConsumerItem.GetAmountById("20010"));
+		Assert.Equal(0, DailyOnLine.self.FirstPlayToday);
+	}
+
+	[Fact]
+	public void AfterARunRestartReturnOrReviveAfterACountdown()
+	{
+		Play.StartRun();
+		Play.Do("wait 0.5");
+		Player.self.Dead(true);
+		Play.Do("wait 1.5\nsend Panels/failPanel ClickRestart");
+		Assert.StartsWith("panels: Book choosePanel", Play.Do("show"));
+		Assert.Equal(Vector3.zero, Runner);
+
+		Play.Do("send PanelManager ClickPlay\nwait 0.5");
+		Player.self.Dead(true);
+		Play.Do("wait 1.5\nsend Panels/failPanel ReturnToMain");
+		Assert.StartsWith("panels: Book mainPanel", Play.Do("show"));
+
+		Play.Do("send PanelManager ClickStart\nsend PanelManager ClickPlay");
+		Assert.True(Play.RunTurningLeft(() => Runner.x < -40, 15));
+		Play.Do("wait 0.5");
+		Player.self.Dead(true);
+		Play.Do("wait 1.5\nsend Panels/failPanel Revive");
+		Assert.Equal("3", Play.Label("Panels/playPanel/countDownLabel"));
+		Assert.Equal(-30, Runner.x, 1);
+		Assert.Equal(-Vector3.right, Player.self.GetForwardDirection());
+		Play.Do("wait 1.5");
+		Assert.Equal("2", Play.Label("Panels/playPanel/countDownLabel"));
+		Assert.Equal(PlayerState.dead, Player.self.m_playerState);
+		Play.Do("wait 1.6");
+		Assert.False(Play.Active("Panels/playPanel/countDownLabel"));
+		Assert.Equal(PlayerState.normal, Player.self.m_playerState);
+		Assert.InRange(Player.self.invincibleLastTime, 4, 5);
+	}
+
+	[Fact]
+	public void PauseOnlyWhileRunningStopsTheRunnerUntilTheCountdownEnds()
+	{
+		Play.Start();
+		Play.Do("send PanelManager ShowPause");
+		Assert.False(Play.Active("Panels/pausePanel"));
+		Play.Do("send PanelManager ClickStart\nsend PanelManager ClickPlay\nwait 4\nsend PanelManager ShowPause");
+		Assert.True(Play.Active("Panels/pausePanel"));
+		Assert.Equal("" + (int)Player.self.attribute.CurScore, Play.Label("Panels/pausePanel/scoreLabel"));
+		Vector3 at = Runner;
+		Play.Do("wait 1");
+		Assert.Equal(at, Runner);
+
+		Play.Do("send PanelManager ResumeGame\nwait 1.5");
+		Assert.Equal("2", Play.Label("Panels/playPanel/countDownLabel"));
+		Assert.Equal(at, Runner);
+		Play.Do("wait 1.7");
+		Assert.True(Runner.z > at.z);
+	}
+
+	[Fact]
+	public void TrialAsksActivationAfter15SecondsAndUnpaidGoesBackToMain()
+	{
+		Play.StartRun();
+		Play.Do("wait 14.9");
+		Assert.DoesNotContain("PaymentJoy.doCharge 1", Engine.Log);
+		Play.Do("wait 0.15");
+		Assert.Contains("PaymentJoy.doCharge 1", Engine.Log);
+		Assert.False(Player.self.enabled);
+		Play.Do("wait 1");
+		Assert.StartsWith("panels: Book mainPanel", Play.Do("show"));
+		Assert.Equal("0", Play.Stored("isPayVersion") == "" ? "0" : Play.Stored("isPayVersion"));
+
+		Play.Do("send PanelManager ClickStart\nsend PanelManager ClickPlay\nwait 10\nsend PanelManager ShowConfirmExit\nsend Panels/confirmExitPanel Confirm\nwait 10");
+		Assert.Single(Engine.Log.FindAll(l => l == "PaymentJoy.doCharge 1"));
+	}
+
+	[Fact]
+	public void TrialPaidStoresTheFlagAndTheRunGoesOn()
+	{
+		string prefs = Play.NewPrefs();
+		Paid(() =>
+		{
+			Play.StartRun(prefs);
+			Assert.False(Play.RunTurningLeft(() => Player.self.m_playerState != PlayerState.normal, 16));
+		});
+		Assert.Equal("1", Play.Stored("isPayVersion"));
+		Assert.True(Player.self.enabled);
+		Assert.Equal(PlayerState.normal, Player.self.m_playerState);
+
+		Play.StartRun(prefs);
+		Play.RunTurningLeft(() => false, 16);
+		Assert.DoesNotContain("PaymentJoy.doCharge 1", Engine.Log);
+	}
+}
