@@ -1,5 +1,4 @@
 using System;
-using com.joymeng.PaymentSdkV2;
 using UnityEngine;
 using Xunit;
 
@@ -7,14 +6,6 @@ public class HazardTests
 {
 	static Vector3 Runner { get { return Player.self.transform.position; } }
 
-	static GameObject Place(string tag, float ahead)
-	{
-		GameObject go = ObjectPool.self.getObject(tag);
-		go.transform.position = Runner + Vector3.forward * ahead;
-		go.transform.rotation = Quaternion.identity;
-		go.SetActive(true);
-		return go;
-	}
 
 	static Component Holder(Transform t, Type type)
 	{
@@ -23,12 +14,6 @@ public class HazardTests
 		return found;
 	}
 
-	static void Paid(Action body)
-	{
-		PaymentJoy.answer = PaymentResultCode.PAYMENT_SUCCESS;
-		try { body(); }
-		finally { PaymentJoy.answer = PaymentResultCode.PAYMENT_FAILED; }
-	}
 
 	/// <summary>
 	/// Each trigger kind's rule: the runner in a state (armor, invincible, jumping, sliding; "high"
@@ -99,12 +84,12 @@ public class HazardTests
 		Material clothes = Play.Find("Player/santa/cloth").GetComponent<Renderer>().sharedMaterial;
 		Assert.Equal("santa_clothes1", clothes.GetTexture("_MainTex").name);
 		Play.Do("wait 0.5");
-		Place("trap 13", 10);
+		Play.Place("trap 13", 10);
 		Play.Do("wait 0.5");
 		Assert.Equal(1, Player.self.attribute.Armor);
 		Assert.True(Play.Find("Player/santa/hit").GetComponent<AudioSource>().isPlaying);
 		Assert.False(Play.Active("Panels/playPanel/armor2"));
-		Place("trap 13", 10);
+		Play.Place("trap 13", 10);
 		Play.Do("wait 0.5");
 		Assert.Equal(0, Player.self.attribute.Armor);
 		Assert.Equal("santa_clothes0", clothes.GetTexture("_MainTex").name);
@@ -133,17 +118,17 @@ public class HazardTests
 		Play.StartRun();
 		Play.Do("wait 0.5");
 		Player.self.invincibleLastTime = 100;
-		Transform stone = Place("trap 05", 60).transform.Find("stone");
-		Transform board = Place("trap 10", 70).transform.Find("board");
-		Transform stub = Place("trap 11", 80).transform.Find("stub");
-		Transform monster = Place("trap 12", 55).transform.Find("monster");
-		Transform saw = Place("trap 04", 40).transform.Find("saw");
-		Transform swing = Place("trap 06", 40).transform.Find("swing");
-		Transform door = Place("trap 07", 40).transform.Find("door");
-		Transform spines = Place("trap 02", 40).transform.Find("spines");
-		Transform stoneDoor = Place("trap 09", 40).transform.Find("door");
-		Transform closing = Place("trap 08", 40).transform.Find("lStone");
-		Transform coin = Place("item 01", 300).transform;
+		Transform stone = Play.Place("trap 05", 60).transform.Find("stone");
+		Transform board = Play.Place("trap 10", 70).transform.Find("board");
+		Transform stub = Play.Place("trap 11", 80).transform.Find("stub");
+		Transform monster = Play.Place("trap 12", 55).transform.Find("monster");
+		Transform saw = Play.Place("trap 04", 40).transform.Find("saw");
+		Transform swing = Play.Place("trap 06", 40).transform.Find("swing");
+		Transform door = Play.Place("trap 07", 40).transform.Find("door");
+		Transform spines = Play.Place("trap 02", 40).transform.Find("spines");
+		Transform stoneDoor = Play.Place("trap 09", 40).transform.Find("door");
+		Transform closing = Play.Place("trap 08", 40).transform.Find("lStone");
+		Transform coin = Play.Place("item 01", 300).transform;
 		Vector3 stoneAt = stone.position, boardAt = board.position, monsterAt = monster.position;
 		Quaternion sawAt = saw.localRotation, swingAt = swing.localRotation, coinAt = coin.localRotation;
 		Vector3 doorAt = door.localPosition, spinesAt = spines.localPosition, stoneDoorAt = stoneDoor.position, closingAt = closing.position;
@@ -198,7 +183,7 @@ public class HazardTests
 		Play.Do("wait 0.5");
 		Player.self.attribute.CurCoin += 3;
 		Player.self.attribute.CurDistance = 12;
-		Place("level4_turn_a", 0).transform.Find("drop").SendMessage("OnTriggerEnter", Player.self.GetComponent<Collider>());
+		Play.Place("level4_turn_a", 0).transform.Find("drop").SendMessage("OnTriggerEnter", Player.self.GetComponent<Collider>());
 		Play.Do("wait 0.1");
 		Rigidbody ragdoll = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(Rigidbody)), r => true) as Rigidbody;
 		Assert.True(ragdoll.velocity.magnitude > 0);
@@ -297,7 +282,7 @@ public class HazardTests
 		Assert.False(Player.self.enabled);
 		Play.Do("wait 1");
 		Assert.StartsWith("panels: Book mainPanel", Play.Do("show"));
-		Assert.Equal("0", Play.Stored("isPayVersion") == "" ? "0" : Play.Stored("isPayVersion"));
+		Assert.NotEqual("1", Play.Stored("isPayVersion"));
 
 		Play.Do("send PanelManager ClickStart\nsend PanelManager ClickPlay\nwait 10\nsend PanelManager ShowConfirmExit\nsend Panels/confirmExitPanel Confirm\nwait 10");
 		Assert.Single(Engine.Log.FindAll(l => l == "PaymentJoy.doCharge 1"));
@@ -307,7 +292,7 @@ public class HazardTests
 	public void TrialPaidStoresTheFlagAndTheRunGoesOn()
 	{
 		string prefs = Play.NewPrefs();
-		Paid(() =>
+		Play.Paid(() =>
 		{
 			Play.StartRun(prefs);
 			Assert.False(Play.RunTurningLeft(() => Player.self.m_playerState != PlayerState.normal, 16));

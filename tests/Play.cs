@@ -66,6 +66,25 @@ public static class Play
 		return condition();
 	}
 
+	/// <summary>Runs the body with the payment stand-in answering paid, as only test code may.</summary>
+	public static void Paid(System.Action body)
+	{
+		com.joymeng.PaymentSdkV2.PaymentJoy.answer = PaymentResultCode.PAYMENT_SUCCESS;
+		try { body(); }
+		finally { com.joymeng.PaymentSdkV2.PaymentJoy.answer = PaymentResultCode.PAYMENT_FAILED; }
+	}
+
+	/// <summary>Puts a pooled object on the road ahead of the runner (and to its right), as a piece would.</summary>
+	public static GameObject Place(string tag, float ahead, float right = 0)
+	{
+		Transform runner = Player.self.transform;
+		GameObject go = ObjectPool.self.getObject(tag);
+		go.transform.position = runner.position + Player.self.GetForwardDirection() * ahead + runner.right * right;
+		go.transform.rotation = Quaternion.LookRotation(Player.self.GetForwardDirection());
+		go.SetActive(true);
+		return go;
+	}
+
 	public static GameObject Find(string path)
 	{
 		return GameObject.Find(path);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.joymeng.PaymentSdkV2;
 using UnityEngine;
 using Xunit;
 
@@ -8,14 +7,6 @@ public class RunTests
 {
 	static Vector3 Runner { get { return Player.self.transform.position; } }
 
-	/// <summary>Puts a pooled pickup on the road, ahead of the runner and to its right, as a piece would.</summary>
-	static GameObject Place(string tag, float ahead, float right = 0)
-	{
-		GameObject go = ObjectPool.self.getObject(tag);
-		go.transform.position = Runner + Player.self.GetForwardDirection() * ahead + Player.self.transform.right * right;
-		go.SetActive(true);
-		return go;
-	}
 
 	/// <summary>The piece of that name laid on the road (the pool's warm-up copies wait far off).</summary>
 	static RoadUtil Laid(string name)
@@ -23,13 +14,6 @@ public class RunTests
 		return System.Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(RoadUtil)), r => r.name == name && ((RoadUtil)r).transform.position.y < 500) as RoadUtil;
 	}
 
-	/// <summary>Runs the body with the payment stand-in answering paid, so the trial goes on.</summary>
-	static void Paid(Action body)
-	{
-		PaymentJoy.answer = PaymentResultCode.PAYMENT_SUCCESS;
-		try { body(); }
-		finally { PaymentJoy.answer = PaymentResultCode.PAYMENT_FAILED; }
-	}
 
 	[Fact]
 	public void RunnerRunsSpeedsUpAndShowsFiguresArmorAndBoards()
@@ -111,7 +95,7 @@ public class RunTests
 		Assert.False(Play.Active("StartRoad"));
 
 		GameObject first = Laid("tutorial_1").gameObject;
-		Paid(() => Assert.True(Play.RunTurningLeft(() => !first.activeSelf, 40)));
+		Play.Paid(() => Assert.True(Play.RunTurningLeft(() => !first.activeSelf, 40)));
 		Assert.Equal(ObjectPool.self.transform, first.transform.parent);
 		Assert.Equal(0, Engine.Errors);
 	}
@@ -143,32 +127,32 @@ public class RunTests
 	{
 		Play.StartRun(Play.NewPrefs(("20008_amount", "1"), ("20002_level", "3"), ("20005_level", "2")));
 		Play.Do("wait 0.5");
-		Place("item 01", 15);
+		Play.Place("item 01", 15);
 		float score = Player.self.attribute.CurScore;
 		Play.Do("wait 1");
 		Assert.Equal(2, Player.self.attribute.CurCoin);
 		Assert.True(Player.self.attribute.CurScore >= score + 2);
 
-		GameObject missed = Place("item 01", 20, 15);
+		GameObject missed = Play.Place("item 01", 20, 15);
 		Play.Do("wait 1");
 		Assert.True(missed.activeSelf);
-		Place("magnet", 10);
+		Play.Place("magnet", 10);
 		Play.Do("wait 0.5");
 		Assert.InRange(Player.self.magnetLastTime, 14, 15);
 		Assert.True(Play.Active("Player/magnet"));
-		Place("item 01", 25, 15);
+		Play.Place("item 01", 25, 15);
 		Play.Do("wait 1.5");
 		Assert.Equal(4, Player.self.attribute.CurCoin);
 
-		Place("invincible", 10);
+		Play.Place("invincible", 10);
 		Play.Do("wait 0.5");
 		Assert.InRange(Player.self.invincibleLastTime, 10, 11);
 		Player.self.attribute.Energy = 50;
-		Place("item 02", 10);
+		Play.Place("item 02", 10);
 		Play.Do("wait 0.5");
 		Assert.Equal(70, Player.self.attribute.Energy);
 
-		Place("item 07", 10);
+		Play.Place("item 07", 10);
 		Play.Do("wait 0.5");
 		Assert.Equal(1, TreasureItem.CurTreasure - 2);
 		Assert.Equal(1, new TreasureItem { id = "40007" }.Unlocked);
@@ -179,7 +163,7 @@ public class RunTests
 	[Fact]
 	public void GuidedSectionCarriesTheRunnerAlongItsSplineWithinItsWidth()
 	{
-		Paid(() =>
+		Play.Paid(() =>
 		{
 			Play.StartRun();
 			Assert.True(Play.RunTurningLeft(() => Player.self.autoNavigation, 40));
@@ -205,7 +189,7 @@ public class RunTests
 	[Fact]
 	public void CameraWandersThenFollowsAndStagesChangeFogSkyJumpAndSounds()
 	{
-		Paid(() =>
+		Play.Paid(() =>
 		{
 			Play.StartRun();
 			Assert.True(Play.Find("Music/start").GetComponent<AudioSource>().isPlaying);
@@ -219,6 +203,8 @@ public class RunTests
 			Assert.True(Play.Active("Sky"));
 			Assert.True(Play.RunTurningLeft(() => smoothfollow.self.curAttribute == smoothfollow.self.forestAttribute, 80));
 			Assert.True(Play.Active("Sky"));
+			Assert.True(Play.RunTurningLeft(() => smoothfollow.self.targetShift != 0, 10));
+			Assert.Equal(-30, smoothfollow.self.targetShift);
 			Assert.True(Play.RunTurningLeft(() => smoothfollow.self.curAttribute != smoothfollow.self.forestAttribute, 20));
 			int level = Player.self.curLevel;
 			Assert.Contains(level, new[] { 1, 2, 3 });

@@ -1,5 +1,4 @@
 using System;
-using com.joymeng.PaymentSdkV2;
 using UnityEngine;
 using Xunit;
 
@@ -7,13 +6,6 @@ public class StoreTests
 {
 	const string Store = "Panels/Book/RightPanels/";
 
-	/// <summary>Runs the body with the payment stand-in answering paid, as only a test may.</summary>
-	static void Paid(Action body)
-	{
-		PaymentJoy.answer = PaymentResultCode.PAYMENT_SUCCESS;
-		try { body(); }
-		finally { PaymentJoy.answer = PaymentResultCode.PAYMENT_FAILED; }
-	}
 
 	[Fact]
 	public void CharacterPageBrowsesAndBuysThroughPaymentByIdUnpaidStaysLocked()
@@ -33,7 +25,7 @@ public class StoreTests
 
 		Play.Do("send " + Store + "characterPanel Right");
 		Assert.False(Play.Active(Store + "characterPanel/Right"));
-		Paid(() => Play.Do("send " + Store + "characterPanel OnBuy\nwait 1"));
+		Play.Paid(() => Play.Do("send " + Store + "characterPanel OnBuy\nwait 1"));
 		Assert.Contains("PaymentJoy.doCharge 4", Engine.Log);
 		Assert.Equal(1, CharacterItem.GetUnlockedById("10008"));
 		Assert.True(Play.Active(Store + "characterPanel/owned"));
@@ -73,7 +65,7 @@ public class StoreTests
 		Play.Do("send " + Store + "skillPanel/item20008 OnBuy\nwait 1");
 		Assert.Contains("PaymentJoy.doCharge 7", Engine.Log);
 		Assert.Equal("未购买", Play.Label(Store + "skillPanel/item20008/priceLabel"));
-		Paid(() => Play.Do("send " + Store + "skillPanel/item20008 OnBuy\nwait 1"));
+		Play.Paid(() => Play.Do("send " + Store + "skillPanel/item20008 OnBuy\nwait 1"));
 		Assert.Equal(1, ConsumerItem.GetAmountById("20008"));
 		Assert.Equal("已购买", Play.Label(Store + "skillPanel/item20008/priceLabel"));
 		Assert.False(Play.Active(Store + "skillPanel/item20008/buyButton"));
@@ -97,11 +89,14 @@ public class StoreTests
 		Play.Do("send " + row + " OnBuy\nwait 1");
 		Assert.Contains("PaymentJoy.doCharge 6", Engine.Log);
 		Assert.Equal(2, UpgradeItem.GetLevelById("20002"));
-		Paid(() => Play.Do("send " + row + " OnBuy\nwait 1\nsend " + row + " OnBuy\nwait 1\nsend " + row + " OnBuy\nwait 1"));
+		Play.Paid(() => Play.Do("send " + row + " OnBuy\nwait 1\nsend " + row + " OnBuy\nwait 1\nsend " + row + " OnBuy\nwait 1"));
 		Assert.Equal(5, UpgradeItem.GetLevelById("20002"));
 		Assert.False(Play.Active(row + "/buyButton"));
 		Assert.False(Play.Active(row + "/priceLabel"));
 		Assert.Equal(1, UpgradeItem.CurLevel5);
+		Assert.Contains("Social: achievement 93 100%", Engine.Log);
+		Assert.Contains("Social: achievement 9z 100%", Engine.Log);
+		Assert.DoesNotContain("Social: achievement 9u 100%", Engine.Log);
 	}
 
 	[Fact]
