@@ -21,6 +21,7 @@ public class Trap01Util : MonoBehaviour
 				int random = Random.Range (0, len);
 				trap = ObjectPool.self.getObject (_tag);//根据需求获得池子
 				trap.transform.position = positions [random].position;//transform坐标系，empty属性的
+				trap.SetActive (true);
 				// Half the time the trap is raised 5 units and marked high, but only if it has the
 				// trigger.
 				if (Random.Range(0,100)<50)
@@ -35,7 +36,6 @@ public class Trap01Util : MonoBehaviour
 				// Rotation is set after any raise because the raise uses world up, not the chosen
 				// rotation.
 				trap.transform.rotation = positions [random].rotation;//角度
-				trap.SetActive (true);
 
 		}
 

@@ -18,6 +18,7 @@ public class Trap08Util : MonoBehaviour
 				int random = Random.Range (0, len);
 				trap = ObjectPool.self.getObject (_tag);
 				trap.transform.position = positions [random].position;
+				trap.SetActive (true);
 				// Half the time the trap is raised 5 units and marked high, but only if it has the
 				// trigger.
 				if(Random.Range(0,100)<50)
@@ -30,7 +31,6 @@ public class Trap08Util : MonoBehaviour
 						}
 				}
 				trap.transform.rotation = positions [random].rotation;
-				trap.SetActive (true);
 				
 		}
 		

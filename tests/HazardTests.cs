@@ -98,18 +98,46 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void PiecesLayTrapsByTheirTagsThroughTheUtilsAndHandThemBack()
+	public void PiecesLayPickupsAndTrapsByTheirTagsAndHandThemBack()
 	{
 		Play.Start();
 		GameObject piece = ObjectPool.self.getObject("level2_second_a");
 		piece.transform.position = new Vector3(500, 0, 0);
 		piece.SetActive(true);
 		ObjectUtil objects = piece.GetComponent<ObjectUtil>();
-		int Laid() => System.Array.FindAll(UnityEngine.Object.FindObjectsOfType(typeof(Transform)), o => System.Array.IndexOf(objects.activeTrapTags, o.name) >= 0 && ((Transform)o).parent == null && ((Transform)o).position.y < 500).Length;
-		for (int i = 0; i < 20 && Laid() == 0; i++) objects.ShowTrap();
-		Assert.True(Laid() > 0);
+		string[] pickups = { "item 01", "magnet", "invincible" };
+		int Laid(string[] tags) => System.Array.FindAll(UnityEngine.Object.FindObjectsOfType(typeof(Transform)), o => System.Array.IndexOf(tags, o.name) >= 0 && ((Transform)o).parent == null && ((Transform)o).position.y < 500).Length;
+		for (int i = 0; i < 20 && Laid(objects.activeTrapTags) == 0; i++) objects.ShowTrap();
+		RoadManager.self.levelChangeCount = 30;
+		objects.ShowCoins(true);
+		objects.ShowSkill(true);
+		objects.ShowTreasure(true);
+		Assert.True(Laid(objects.activeTrapTags) > 0);
+		Assert.Equal(16, Laid(pickups));
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(TreasureTrigger)), t => t.name == "item " + DailyOnLine.self.DailyMissionIndex1.ToString("D2"));
 		piece.SetActive(false);
-		Assert.Equal(0, Laid());
+		Assert.Equal(0, Laid(objects.activeTrapTags));
+		Assert.Equal(0, Laid(pickups));
+	}
+
+	[Fact]
+	public void LowTrapsAreRaisedAndMarkedHighHalfTheTime()
+	{
+		Play.Start();
+		GameObject piece = ObjectPool.self.getObject("level1_first_a");
+		piece.transform.position = new Vector3(500, 0, 0);
+		piece.SetActive(true);
+		Trap01Util util = piece.GetComponent<Trap01Util>();
+		int high = 0, low = 0;
+		for (int i = 0; i < 20; i++)
+		{
+			util.Init("trap 01");
+			Trap01Trigger trap = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(Trap01Trigger)), t => true) as Trap01Trigger;
+			Assert.Equal(trap.isHigh ? 5 : 0, trap.transform.position.y);
+			if (trap.isHigh) high++; else low++;
+			util.Recycle();
+		}
+		Assert.True(high > 3 && low > 3);
 	}
 
 	[Fact]
