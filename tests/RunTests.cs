@@ -123,6 +123,30 @@ public class RunTests
 	}
 
 	[Fact]
+	public void ASkillComesEvery200StepsAndOneTreasurePerRun()
+	{
+		Play.Start();
+		RoadManager roads = RoadManager.self;
+		roads.reset();
+		int steps = 0, treasures = 0, skills = 0;
+		for (int street = 0; street < 40; street++)
+		{
+			List<NewRoadInfo> infos = new List<NewRoadInfo>();
+			roads.generateNextRoad(infos);
+			foreach (NewRoadInfo info in infos)
+			{
+				steps += info.Tag.StartsWith("scene_") ? 0 : info.Tag.StartsWith("level4_turn") || info.Tag.StartsWith("tutorial") ? 30 : 10;
+				Assert.Equal(steps >= 200, info.ShowSkill || info.ShowTreasure);
+				if (steps >= 200) steps = 0;
+				treasures += info.ShowTreasure ? 1 : 0;
+				skills += info.ShowSkill ? 1 : 0;
+			}
+		}
+		Assert.Equal(1, treasures);
+		Assert.True(skills > 3);
+	}
+
+	[Fact]
 	public void PickupsCountCoinsDoubledPullWithTheMagnetAndUnlockTreasures()
 	{
 		Play.StartRun(Play.NewPrefs(("20008_amount", "1"), ("20002_level", "3"), ("20005_level", "2")));

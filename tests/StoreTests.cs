@@ -169,6 +169,11 @@ public class StoreTests
 		Assert.Equal(0, CharacterItem.GetUnlockedById("10004"));
 		Assert.InRange(revives, 3, 17);
 		Assert.True(keys < revives + 10);
+
+		for (int i = 1; i < 5; i++) chest.contents[i].probability = 0;
+		chest.contents[0].probability = 1;
+		Play.Do("tap Panels/chestPanel/openButton\nwait 2.2");
+		Assert.Equal(1, CharacterItem.GetUnlockedById("10004"));
 	}
 
 	[Fact]
