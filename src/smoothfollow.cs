@@ -1,7 +1,8 @@
 /*
  * Drives the chase camera. Before a run, it circles a spline and looks at wanderTarget while the
  * wander sound plays. StartRun switches it to follow mode, after which the public UpdateFollow
- * places it behind the player's head each time it is called. LateUpdate always eases fog,
+ * places it behind the player's head each time it is called (behind the guided look point while the
+ * runner is guided). LateUpdate always eases fog,
  * background colour and far clip toward curAttribute, and SetCurAttribute picks that attribute per
  * stage. Position is written to positionTrans, while rotation is applied to this object's own
  * transform.
