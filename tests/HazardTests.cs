@@ -7,11 +7,10 @@ public class HazardTests
 	static Vector3 Runner { get { return Player.self.transform.position; } }
 
 
-	static Component Holder(Transform t, Type type)
+	/// <summary>The component of that kind in the trap's hierarchy.</summary>
+	static Component Holder(Transform trap, Type kind)
 	{
-		Component found = t.GetComponent(type);
-		for (int i = 0; found == null && i < t.childCount; i++) found = Holder(t.GetChild(i), type);
-		return found;
+		return (Component)Array.Find(UnityEngine.Object.FindObjectsOfType(kind), c => ((Component)c).transform.root == trap);
 	}
 
 
@@ -81,8 +80,9 @@ public class HazardTests
 	public void ArmorLostPlaysTheHitShowsTheIconsAndChangesClothes()
 	{
 		Play.StartRun(Play.NewPrefs(("20001_level", "1")));
-		Material clothes = Play.Find("Player/santa/cloth").GetComponent<Renderer>().sharedMaterial;
-		Assert.Equal("santa_clothes1", clothes.GetTexture("_MainTex").name);
+		Material material = Play.Find("Player/santa/cloth").GetComponent<Renderer>().sharedMaterial;
+		var textures = (System.Collections.Generic.Dictionary<string, Texture>)typeof(Material).GetField("textures", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(material);
+		Assert.Equal("santa_clothes1", textures["_MainTex"].name);
 		Play.Do("wait 0.5");
 		Play.Place("trap 13", 10);
 		Play.Do("wait 0.5");
@@ -92,7 +92,7 @@ public class HazardTests
 		Play.Place("trap 13", 10);
 		Play.Do("wait 0.5");
 		Assert.Equal(0, Player.self.attribute.Armor);
-		Assert.Equal("santa_clothes0", clothes.GetTexture("_MainTex").name);
+		Assert.Equal("santa_clothes0", textures["_MainTex"].name);
 		Assert.False(Play.Active("Panels/playPanel/armor1"));
 		Assert.Equal(PlayerState.normal, Player.self.m_playerState);
 	}

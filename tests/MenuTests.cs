@@ -16,7 +16,7 @@ public class MenuTests
 		Assert.NotEqual(cameraBefore, Play.Find("CameraRig").transform.position);
 		GameObject firstRoad = Play.Find("tutorial_1");
 		Assert.Equal(Play.Find("StartPoint").transform.position, firstRoad.GetComponent<RoadUtil>().m_start.position);
-		Assert.True(Play.Find("ObjectPool").transform.childCount > 10);
+		Assert.True(Play.Find("ObjectPool").transform.GetChildCount() > 10);
 		int[] goals = { DailyOnLine.self.DailyMissionIndex1, DailyOnLine.self.DailyMissionIndex2, DailyOnLine.self.DailyMissionIndex3 };
 		Assert.Equal(3, goals.Distinct().Count());
 		Assert.All(goals, g => Assert.InRange(g, 2, 30));

@@ -80,7 +80,7 @@ public static class Play
 		Transform runner = Player.self.transform;
 		GameObject go = ObjectPool.self.getObject(tag);
 		go.transform.position = runner.position + Player.self.GetForwardDirection() * ahead + runner.right * right;
-		go.transform.rotation = Quaternion.LookRotation(Player.self.GetForwardDirection());
+		go.transform.rotation = Quaternion.LookRotation(Player.self.GetForwardDirection(), Vector3.up);
 		go.SetActive(true);
 		return go;
 	}

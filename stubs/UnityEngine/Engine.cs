@@ -136,7 +136,7 @@ namespace UnityEngine
 			if (loaded && c is MonoBehaviour mb && c.gameObject.activeInHierarchy) Wake(mb);
 		}
 
-		public static GameObject Find(string path)
+		internal static GameObject Find(string path)
 		{
 			if (!path.Contains("/"))
 			{
@@ -460,9 +460,9 @@ namespace UnityEngine
 			invokes.Add(new Scheduled { owner = mb, method = method, next = Time.time + time, rate = rate });
 		}
 
-		internal static void CancelInvoke(MonoBehaviour mb, string method)
+		internal static void CancelInvoke(MonoBehaviour mb)
 		{
-			invokes.RemoveAll(i => i.owner == mb && (method == null || i.method == method));
+			invokes.RemoveAll(i => i.owner == mb);
 		}
 
 		static void RunCoroutinesAndInvokes()

@@ -185,7 +185,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
-		public Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
 	}
 
 	public class Renderer : Component

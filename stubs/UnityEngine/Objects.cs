@@ -65,11 +65,8 @@ namespace UnityEngine
 			Engine.AddRoot(this);
 		}
 
-		public GameObject() : this("New Game Object") { }
-
 		public override string name { get { return objectName; } set { objectName = value; } }
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelf_; } }
 		public bool activeInHierarchy
 		{
@@ -101,11 +98,6 @@ namespace UnityEngine
 				if (c is T t) return t;
 			}
 			return null;
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return components.Find(c => type.IsInstanceOfType(c));
 		}
 
 		public T GetComponentInChildren<T>() where T : class
@@ -140,14 +132,12 @@ namespace UnityEngine
 		public bool CompareTag(string t) { return gameObject.tag == t; }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 	}
 
 	public class Behaviour : Component
@@ -188,10 +178,8 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return Engine.StartCoroutine(this, methodName); }
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.InvokeRepeating(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
+		public void CancelInvoke() { Engine.CancelInvoke(this); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -245,7 +233,6 @@ namespace UnityEngine
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public int childCount { get { return children.Count; } }
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
 

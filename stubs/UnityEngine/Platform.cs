@@ -106,8 +106,6 @@ namespace UnityEngine
 			return values.TryGetValue(key, out v) ? v : defaultValue;
 		}
 
-		public static string GetString(string key) { return GetString(key, ""); }
-
 		public static void SetString(string key, string value)
 		{
 			values[key] = value;
