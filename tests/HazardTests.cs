@@ -7,6 +7,15 @@ public class HazardTests
 	static Vector3 Runner { get { return Player.self.transform.position; } }
 
 
+	/// <summary>A pooled piece laid away from the runner's road.</summary>
+	static GameObject Aside(string tag)
+	{
+		GameObject piece = ObjectPool.self.getObject(tag);
+		piece.transform.position = new Vector3(500, 0, 0);
+		piece.SetActive(true);
+		return piece;
+	}
+
 	/// <summary>The component of that kind in the trap's hierarchy.</summary>
 	static Component Holder(Transform trap, Type kind)
 	{
@@ -101,9 +110,7 @@ public class HazardTests
 	public void PiecesLayPickupsAndTrapsByTheirTagsAndHandThemBack()
 	{
 		Play.Start();
-		GameObject piece = ObjectPool.self.getObject("level2_second_a");
-		piece.transform.position = new Vector3(500, 0, 0);
-		piece.SetActive(true);
+		GameObject piece = Aside("level2_second_a");
 		ObjectUtil objects = piece.GetComponent<ObjectUtil>();
 		string[] pickups = { "item 01", "magnet", "invincible" };
 		int Laid(string[] tags) => System.Array.FindAll(UnityEngine.Object.FindObjectsOfType(typeof(Transform)), o => System.Array.IndexOf(tags, o.name) >= 0 && ((Transform)o).parent == null && ((Transform)o).position.y < 500).Length;
@@ -124,9 +131,7 @@ public class HazardTests
 	public void LowTrapsAreRaisedAndMarkedHighHalfTheTime()
 	{
 		Play.Start();
-		GameObject piece = ObjectPool.self.getObject("level1_first_a");
-		piece.transform.position = new Vector3(500, 0, 0);
-		piece.SetActive(true);
+		GameObject piece = Aside("level1_first_a");
 		Trap01Util util = piece.GetComponent<Trap01Util>();
 		int high = 0, low = 0;
 		for (int i = 0; i < 20; i++)
@@ -185,9 +190,7 @@ public class HazardTests
 	public void TrapRidesItsSplineAndFireTurnsOnAtItsTrigger()
 	{
 		Play.Start();
-		GameObject piece = ObjectPool.self.getObject("level4_turn_a");
-		piece.transform.position = new Vector3(500, 0, 0);
-		piece.SetActive(true);
+		GameObject piece = Aside("level4_turn_a");
 		piece.GetComponent<Trap03Util>().Init("trap 03");
 		Transform path = piece.transform.Find("trapSpline");
 		Play.Do("wait 0.1");
