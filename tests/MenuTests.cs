@@ -169,10 +169,15 @@ public class MenuTests
 		Play.Do("key Escape\nsend Panels/gameExitPanel Cancel");
 		Assert.False(Play.Active("Panels/gameExitPanel"));
 
-		Play.Do("send PanelManager ShowConfirmExit\nsend Panels/confirmExitPanel Confirm");
+		Play.Store("skip_animation", "1");
+		Play.Do("send PanelManager ClickStart\nsend PanelManager ClickPlay\nwait 1\nsend PanelManager ShowConfirmExit");
+		Assert.True(Play.Active("Panels/confirmExitPanel"));
+		Play.Do("send Panels/confirmExitPanel Confirm");
 		Assert.False(Play.Active("Panels/confirmExitPanel"));
-		Assert.True(Play.Active("Panels/Book/LeftPanels/mainPanel"));
+		Assert.StartsWith("panels: Book mainPanel", Play.Do("show"));
+		Assert.Equal(Vector3.zero, Player.self.transform.position);
 		Assert.False(Engine.QuitRequested);
+		Assert.Equal(0, Engine.Errors);
 		Play.Do("key Escape\nsend Panels/gameExitPanel Confirm");
 		Assert.True(Engine.QuitRequested);
 	}
