@@ -120,7 +120,7 @@ public static partial class GameScene
 		At(Obj("anchor1", objects.skill), new Vector3(0, 2, 80));
 		Floor(piece, 0, Length);
 		Box(Obj("fall", piece), new Vector3(0, -40, Length / 2), new Vector3(400, 10, 400), true).gameObject.AddComponent<FallTrigger>();
-		Box(Obj("canHit", piece), new Vector3(0, 10, 2), new Vector3(Width, 20, 4), true).gameObject.AddComponent<CanHitTrigger>().canHit = true;
+		Across<CanHitTrigger>(piece, "canHit", 2).canHit = true;
 		AddTraps(piece, objects, traps);
 		Decorate(piece);
 		return Engine.MakePrefab(piece);
@@ -311,7 +311,7 @@ public static partial class GameScene
 			case 5:
 				hit = At(Obj("stone", trap), new Vector3(0, 40, 0));
 				hit.AddComponent<FallStoneControl>();
-				Box(At(Obj("activer", trap), new Vector3(0, 0, -40)), new Vector3(0, 10, 0), new Vector3(Width, 20, 4), true).gameObject.AddComponent<TrapActiver>().trapObject = hit;
+				Across<TrapActiver>(trap, "activer", -40).trapObject = hit;
 				break;
 			case 6:
 				hit = At(Obj("stone", At(Obj("swing", trap), new Vector3(0, 30, 0)).AddComponent<RoundStoneControl>().gameObject), new Vector3(0, -28, 0));
@@ -338,7 +338,7 @@ public static partial class GameScene
 				MoveBoardControl board = hit.AddComponent<MoveBoardControl>();
 				board.start = At(Obj("boardStart", trap), new Vector3(-Width, 0, 0)).transform;
 				board.end = At(Obj("boardEnd", trap), new Vector3(Width, 0, 0)).transform;
-				Box(At(Obj("idle", hit), new Vector3(0, 0, -40)), new Vector3(0, 10, 0), new Vector3(200, 20, 4), true).gameObject.AddComponent<IdleTrigger>();
+				Across<IdleTrigger>(hit, "idle", -40, 4, 200);
 				break;
 			case 11:
 				hit = Obj("stub", trap);
