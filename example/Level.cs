@@ -342,9 +342,7 @@ public static partial class GameScene
 				break;
 			case 11:
 				hit = Obj("stub", trap);
-				GameObject stubTrigger = Obj("stubTrigger", At(Obj("stubAnchor", trap), new Vector3(0, 0, -30)));
-				Box(stubTrigger, new Vector3(0, 10, 0), new Vector3(Width, 20, 4), true);
-				stubTrigger.AddComponent<StubTrigger>().stubController = hit.AddComponent<StubControl>();
+				Across<StubTrigger>(At(Obj("stubAnchor", trap), new Vector3(0, 0, -30)), "stubTrigger", 0).stubController = hit.AddComponent<StubControl>();
 				break;
 			case 12:
 				Box(trap, new Vector3(0, 10, -40), new Vector3(Width, 20, 40), true);

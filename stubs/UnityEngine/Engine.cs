@@ -358,9 +358,15 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Errors++;
-				Print(e.InnerException.GetType().Name + ": " + e.InnerException.Message + "\n" + e.InnerException.StackTrace);
+				Report(e.InnerException);
 			}
+		}
+
+		/// <summary>A script's exception: counted and printed, and the game goes on.</summary>
+		static void Report(Exception e)
+		{
+			Errors++;
+			Print(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 
 		internal static void SendMessage(GameObject go, string name, object value, bool hasValue)
@@ -437,8 +443,7 @@ namespace UnityEngine
 			catch (Exception e)
 			{
 				c.done = true;
-				Errors++;
-				Print(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+				Report(e);
 				return;
 			}
 			object current = c.routine.Current;

@@ -27,7 +27,7 @@ namespace UnityEngine
 		public bool Overlaps(Bounds o)
 		{
 			const float e = 1e-4f;
-			return min.x < o.max.x - e && max.x > o.min.x + e && min.y < o.max.y - e && max.y > o.min.y + e && min.z < o.max.z - e && max.z > o.min.z + e;
+			return OverlapsFlat(o) && min.y < o.max.y - e && max.y > o.min.y + e;
 		}
 
 		internal bool OverlapsFlat(Bounds o)
