@@ -6,7 +6,6 @@ public class HazardTests
 {
 	static Vector3 Runner { get { return Player.self.transform.position; } }
 
-
 	/// <summary>A pooled piece laid away from the runner's road.</summary>
 	static GameObject Aside(string tag)
 	{
@@ -21,7 +20,6 @@ public class HazardTests
 	{
 		return (Component)Array.Find(UnityEngine.Object.FindObjectsOfType(kind), c => ((Component)c).transform.root == trap);
 	}
-
 
 	/// <summary>
 	/// Each trigger kind's rule: the runner in a state (armor, invincible, jumping, sliding; "high"
@@ -137,7 +135,7 @@ public class HazardTests
 		for (int i = 0; i < 20; i++)
 		{
 			util.Init("trap 01");
-			Trap01Trigger trap = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(Trap01Trigger)), t => true) as Trap01Trigger;
+			Trap01Trigger trap = UnityEngine.Object.FindObjectsOfType(typeof(Trap01Trigger))[0] as Trap01Trigger;
 			Assert.Equal(trap.isHigh ? 5 : 0, trap.transform.position.y);
 			if (trap.isHigh) high++; else low++;
 			util.Recycle();
@@ -194,15 +192,14 @@ public class HazardTests
 		piece.GetComponent<Trap03Util>().Init("trap 03");
 		Transform path = piece.transform.Find("trapSpline");
 		Play.Do("wait 0.1");
-		GameObject trap = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(Trap03Trigger)), t => true) is Trap03Trigger tt ? tt.gameObject : null;
+		GameObject trap = ((Component)UnityEngine.Object.FindObjectsOfType(typeof(Trap03Trigger))[0]).gameObject;
 		float x = trap.transform.position.x;
 		Play.Do("wait 1");
 		Assert.NotEqual(x, trap.transform.position.x);
 		Assert.InRange(trap.transform.position.x, path.Find("node0").position.x, path.Find("node1").position.x);
 		Assert.Equal(path.Find("node0").position.z, trap.transform.position.z, 3);
 
-		GameObject fire = ObjectPool.self.getObject("level3_turn_a");
-		fire.SetActive(true);
+		GameObject fire = Aside("level3_turn_a");
 		fire.transform.Find("fireStart").SendMessage("OnTriggerEnter", Player.self.GetComponent<Collider>());
 		Assert.True(fire.transform.Find("fire").gameObject.activeSelf);
 	}
@@ -216,7 +213,7 @@ public class HazardTests
 		Player.self.attribute.CurDistance = 12;
 		Play.Place("level4_turn_a", 0).transform.Find("drop").SendMessage("OnTriggerEnter", Player.self.GetComponent<Collider>());
 		Play.Do("wait 0.1");
-		Rigidbody ragdoll = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(Rigidbody)), r => true) as Rigidbody;
+		Rigidbody ragdoll = UnityEngine.Object.FindObjectsOfType(typeof(Rigidbody))[0] as Rigidbody;
 		Assert.True(ragdoll.velocity.magnitude > 0);
 		Assert.False(Play.Active("Player/santa"));
 

@@ -7,13 +7,11 @@ public class RunTests
 {
 	static Vector3 Runner { get { return Player.self.transform.position; } }
 
-
 	/// <summary>The piece of that name laid on the road (the pool's warm-up copies wait far off).</summary>
 	static RoadUtil Laid(string name)
 	{
 		return System.Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(RoadUtil)), r => r.name == name && ((RoadUtil)r).transform.position.y < 500) as RoadUtil;
 	}
-
 
 	[Fact]
 	public void RunnerRunsSpeedsUpAndShowsFiguresArmorAndBoards()

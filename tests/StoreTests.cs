@@ -6,7 +6,6 @@ public class StoreTests
 {
 	const string Store = "Panels/Book/RightPanels/";
 
-
 	[Fact]
 	public void CharacterPageBrowsesAndBuysThroughPaymentByIdUnpaidStaysLocked()
 	{
