@@ -802,6 +802,7 @@ public class Player : MonoBehaviour
 		playTime = 1;
 		accelerationLastTime = -1;
 		magnetLastTime = -1;
+		invincibleLastTime = -1;
 		doingJumpTime = -1;
 		downLastTime = -1;
 		turnDirection = 0;

@@ -172,7 +172,9 @@ public class MenuTests
 		Play.Store("skip_animation", "1");
 		Play.Do("send PanelManager ClickStart\nsend PanelManager ClickPlay\nwait 1\nsend PanelManager ShowConfirmExit");
 		Assert.True(Play.Active("Panels/confirmExitPanel"));
+		Player.self.invincibleLastTime = 5;
 		Play.Do("send Panels/confirmExitPanel Confirm");
+		Assert.True(Player.self.invincibleLastTime < 0);
 		Assert.False(Play.Active("Panels/confirmExitPanel"));
 		Assert.StartsWith("panels: Book mainPanel", Play.Do("show"));
 		Assert.Equal(Vector3.zero, Player.self.transform.position);
