@@ -114,6 +114,8 @@ public class HazardTests
 		int Laid(string[] tags) => System.Array.FindAll(UnityEngine.Object.FindObjectsOfType(typeof(Transform)), o => System.Array.IndexOf(tags, o.name) >= 0 && ((Transform)o).parent == null && ((Transform)o).position.y < 500).Length;
 		for (int i = 0; i < 20 && Laid(objects.activeTrapTags) == 0; i++) objects.ShowTrap();
 		RoadManager.self.levelChangeCount = 30;
+		objects.ShowCoins(false);
+		Assert.Equal(0, Laid(pickups));
 		objects.ShowCoins(true);
 		objects.ShowSkill(true);
 		objects.ShowTreasure(true);
@@ -125,19 +127,23 @@ public class HazardTests
 		Assert.Equal(0, Laid(pickups));
 	}
 
-	[Fact]
-	public void LowTrapsAreRaisedAndMarkedHighHalfTheTime()
+	[Theory]
+	[InlineData("level1_first_a", "01")]
+	[InlineData("level2_first_a", "08")]
+	public void LowTrapsAreRaisedAndMarkedHighHalfTheTime(string pieceName, string number)
 	{
 		Play.Start();
-		GameObject piece = Aside("level1_first_a");
-		Trap01Util util = piece.GetComponent<Trap01Util>();
+		GameObject piece = Aside(pieceName);
+		dynamic util = Holder(piece.transform, Type.GetType("Trap" + number + "Util, Game"));
+		Type kind = Type.GetType("Trap" + number + "Trigger, Game");
 		int high = 0, low = 0;
 		for (int i = 0; i < 20; i++)
 		{
-			util.Init("trap 01");
-			Trap01Trigger trap = UnityEngine.Object.FindObjectsOfType(typeof(Trap01Trigger))[0] as Trap01Trigger;
-			Assert.Equal(trap.isHigh ? 5 : 0, trap.transform.position.y);
-			if (trap.isHigh) high++; else low++;
+			util.Init("trap " + number);
+			Component trap = (Component)UnityEngine.Object.FindObjectsOfType(kind)[0];
+			bool isHigh = (bool)kind.GetField("isHigh", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(trap);
+			Assert.Equal(isHigh ? 5 : 0, trap.transform.position.y);
+			if (isHigh) high++; else low++;
 			util.Recycle();
 		}
 		Assert.True(high > 3 && low > 3);
