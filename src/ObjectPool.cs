@@ -76,13 +76,13 @@ public class ObjectPool : MonoBehaviour
 			temp.transform.parent=null;
 			return temp;
 		}
-		// On a miss only prefabs is searched, so coins are never made here, and an unknown tag
-		// returns null.
+		// On a miss prefabs and then the coin prefab are searched, and an unknown tag returns null.
 		int len = prefabs.Length;
-		for (int i = 0; i < len; ++i){
-			if (prefabs[i].name.Equals(_tag)){
-				temp = (GameObject)Instantiate(prefabs[i], initLocation, Quaternion.identity);
-				temp.name = prefabs[i].name;
+		for (int i = 0; i <= len; ++i){
+			GameObject prefab = i < len ? prefabs[i] : coinPrefab;
+			if (prefab.name.Equals(_tag)){
+				temp = (GameObject)Instantiate(prefab, initLocation, Quaternion.identity);
+				temp.name = prefab.name;
 				temp.SetActive(false);
 				return temp;
 			}
