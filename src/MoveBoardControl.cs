@@ -25,7 +25,7 @@ public class MoveBoardControl : MonoBehaviour {
 
 	void Update () 
 	{
-		if(!actived)return;
+		if(!actived || Time.timeScale == 0)return;
 
 		//通过时间进行移动  //真实时间
 		startTime +=  Time.deltaTime/Time.timeScale*0.3f;
