@@ -19,6 +19,11 @@ public class AudioManager : MonoBehaviour {
 
 	}
 
+	private void OnDestroy(){
+		PersistValues.musicEvent -= OnMusicVolumnChange;
+		PersistValues.effectEvent -= OnEffectVolumnChange;
+	}
+
 	private void Start () {
 		OnMusicVolumnChange(PersistValues.self.MusicVolumn);
 		OnEffectVolumnChange(PersistValues.self.EffectVolumn);
