@@ -11,8 +11,7 @@ public class Trap12Trigger : MonoBehaviour {
 		
 		if(Player.self.invincibleLastTime > 0)return; //无敌中
 		
-		// Damage waits for the attack clip; checks are not repeated after the wait, so a runner
-		// dying meanwhile is still hit.
+		// Damage waits for the attack clip; the checks are made again after the wait.
 		StartCoroutine(ExecuteAttack());
 		
 	}
@@ -23,6 +22,7 @@ public class Trap12Trigger : MonoBehaviour {
 		
 		// 0.3 seconds lets the attack animation reach the runner before damage lands.
 		yield return new WaitForSeconds(0.3f);
+		if(Player.self.m_playerState == PlayerState.dead || Player.self.invincibleLastTime > 0)yield break;
 		
 		 if(Player.self.attribute.Armor>0)
 		{
