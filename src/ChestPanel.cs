@@ -80,7 +80,7 @@ public class ChestPanel : MonoBehaviour
         {
             totalProbabilities += contents[i].probability;
         }
-        float probability = UnityEngine.Random.Range(0f, (float)totalProbabilities);
+        float probability = UnityEngine.Random.Range(0f, totalProbabilities);
         int rewardIdx = 0;
         for (int i = 0; i < contents.Count; i++)
         {

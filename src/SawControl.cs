@@ -4,7 +4,7 @@ public class SawControl : MonoBehaviour
 {
 	Transform tr;
 	bool actived = true;
-	Vector3 axis = new Vector3( 1 ,0 ,0);
+	Vector3 axis = Vector3.right;
 		
 	void Awake ()
 		{

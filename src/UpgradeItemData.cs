@@ -31,7 +31,7 @@ public class UpgradeItemData : MonoBehaviour {
     {
         if (PersistValues.self.CryStal >= UpgradeItem.levelCost[item.Level])
         {
-            PersistValues.self.CryStal -= (int)UpgradeItem.levelCost[item.Level];
+            PersistValues.self.CryStal -= UpgradeItem.levelCost[item.Level];
             item.Level++;
             upgradeSound.Play();
             UpdateState();
