@@ -5,8 +5,6 @@ using UnityEngine;
 
 public class AroundController : MonoBehaviour {
 	public float shift = -80;
-	public AroundController () {
-	}
 
 	private void OnTriggerEnter(){
 		smoothfollow.self.targetShift = shift;

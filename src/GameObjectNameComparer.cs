@@ -7,9 +7,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 public class GameObjectNameComparer : IComparer {
-	public GameObjectNameComparer(){
-	}
-	
 	int IComparer.Compare(object a,object b){
 		return (a as Transform).name.CompareTo((b as Transform).name);
 	}

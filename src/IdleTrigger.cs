@@ -12,6 +12,6 @@ public class IdleTrigger : MonoBehaviour {
    /// </summary>
    void OnTriggerEnter()
     {
-        base.transform.parent.SendMessage("Active");
+        transform.parent.SendMessage("Active");
     }
 }

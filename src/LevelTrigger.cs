@@ -6,9 +6,6 @@ using UnityEngine;
 public class LevelTrigger : MonoBehaviour
 {
 	public int level;
-    public LevelTrigger()
-    {
-    }
 
 	private void OnTriggerEnter(){
 		smoothfollow.self.SetCurAttribute(level);

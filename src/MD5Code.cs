@@ -11,10 +11,6 @@ using System.Security.Cryptography;
 using System;
 public class MD5Code
 {
-	public MD5Code ()
-	{
-	}
-	
 	public static string Encode (String source)
 	{
 		byte[] src = System.Text.Encoding.Default.GetBytes(source);

@@ -25,9 +25,6 @@ public class MapManager : MonoBehaviour
 	StreetUtil _su;
 	Vector3 _newLocation;
 	Quaternion _newRot;
-	public MapManager()
-	{
-	}
 
 	void Awake(){
 		self = this;

@@ -18,9 +18,6 @@ public class ObjectPool : MonoBehaviour
     List<GameObject> tmpList;
 
 		Transform trans;
-    public ObjectPool()
-    {
-    }
 	
     void Awake()
     {

@@ -8,9 +8,6 @@ public class TreasureTrigger : MonoBehaviour {
 	public string treasureId="4000";
 	private AudioSource treasureSound;
 	
-	public TreasureTrigger(){
-	}
-	
 	private void Awake(){
 		if(GetComponent<Item01Trigger>()==null){
 			treasureSound = GameObject.Find("Music/UI_box_open").GetComponent<AudioSource>();
