@@ -135,10 +135,10 @@ public class ObjectUtil : MonoBehaviour {
     public void ShowSkill(bool show) {
         if (show) {
             string tag = skillTags[Random.Range(0, skillTags.Length)];
-            Transform transform = item_pos[Random.Range(0, item_pos.Length)];
+            Transform anchor = item_pos[Random.Range(0, item_pos.Length)];
             skillObj = ObjectPool.self.getObject(tag);
-            skillObj.transform.rotation = transform.rotation;
-            skillObj.transform.position = transform.position;
+            skillObj.transform.rotation = anchor.rotation;
+            skillObj.transform.position = anchor.position;
             skillObj.SetActive(true);
         }
     }
@@ -159,9 +159,9 @@ public class ObjectUtil : MonoBehaviour {
             }
             // D2 pads to two digits, so index 5 becomes the pool tag "item 05".
             treasureObj = ObjectPool.self.getObject("item " + string.Format("{0:D2}", index));
-            Transform transform = item_pos[Random.Range(0, item_pos.Length)];
-            treasureObj.transform.rotation = transform.rotation;
-            treasureObj.transform.position = transform.position;
+            Transform anchor = item_pos[Random.Range(0, item_pos.Length)];
+            treasureObj.transform.rotation = anchor.rotation;
+            treasureObj.transform.position = anchor.position;
             treasureObj.SetActive(true);
         }
     }

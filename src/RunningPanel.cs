@@ -172,8 +172,7 @@ public class RunningPanel : MonoBehaviour {
     {
         reviveReward.transform.localPosition = Vector3.zero;
         reviveReward.SetActive(true);
-        LanguageLabel ll = reviveReward.GetComponent<LanguageLabel>();
-        UILabel label = ll.curLabel.GetComponent<UILabel>();
+        UILabel label = reviveReward.GetComponent<LanguageLabel>().curLabel.GetComponent<UILabel>();
         Color c = label.color;
         c.a = 1.0f;
         label.color = c;

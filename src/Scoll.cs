@@ -7,8 +7,8 @@ public class Scoll : MonoBehaviour
 	/// Zero marks "no touch start recorded"; a touch starting exactly at the origin is treated the
 	/// same.
 	/// </summary>
-	private Vector2 mouse   = Vector2.zero;
-	private Vector2 mouseUp = Vector2.up;
+	private Vector2 touchStart  = Vector2.zero;
+	private Vector2 upDirection = Vector2.up;
 	private float angleValue = 0.6f;
 	private float length = 10f;
 
@@ -37,21 +37,21 @@ public class Scoll : MonoBehaviour
 		int fingerNumber = Input.touchCount;
 		if(fingerNumber == 0)
 		{
-			mouse = Vector2.zero;
+			touchStart = Vector2.zero;
 		}
 		else if(fingerNumber == 1)
 		{
 			Touch t = Input.GetTouch(0);
-			if(mouse != Vector2.zero)
+			if(touchStart != Vector2.zero)
 			{
 				Vector2 touchPosition = t.position;
 				// Dot with up is the cosine of the swipe angle; 0.6 means within about 53° of
 				// vertical counts as up or down.
-				float dotvalue = Vector2.Dot(mouseUp,(touchPosition - mouse).normalized);
+				float dotvalue = Vector2.Dot(upDirection,(touchPosition - touchStart).normalized);
 				if(dotvalue >= angleValue)
 				{
 					// A swipe must cover at least 10 pixels along its axis to register.
-					if(touchPosition.y-mouse.y >= length)
+					if(touchPosition.y-touchStart.y >= length)
 					{
 						Player.self.SetGestureId(Gesture.up);
 						// The start point is not reset, so a held swipe keeps sending the gesture
@@ -61,7 +61,7 @@ public class Scoll : MonoBehaviour
 				}
 				else if(dotvalue <= -angleValue)
 				{
-					if(mouse.y-touchPosition.y >= length)
+					if(touchStart.y-touchPosition.y >= length)
 					{
 						Player.self.SetGestureId(Gesture.down);
 						return;
@@ -69,12 +69,12 @@ public class Scoll : MonoBehaviour
 				}
 				else if(dotvalue > -angleValue && dotvalue < angleValue)
 				{
-					if(mouse.x-touchPosition.x >= length)
+					if(touchStart.x-touchPosition.x >= length)
 					{
 						Player.self.SetGestureId(Gesture.left);
 						return;
 					}
-					else if(touchPosition.x-mouse.x >= length)
+					else if(touchPosition.x-touchStart.x >= length)
 					{
 						Player.self.SetGestureId(Gesture.right);
 						return;
@@ -83,7 +83,7 @@ public class Scoll : MonoBehaviour
 			}
 			else
 			{
-				mouse = t.position;
+				touchStart = t.position;
 			}
 		}
 	}
