@@ -422,14 +422,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, string methodName)
-		{
-			foreach (Coroutine c in coroutines)
-			{
-				if (c.owner == mb && c.methodName == methodName) c.done = true;
-			}
-		}
-
 		static void Advance(Coroutine c)
 		{
 			try
@@ -452,11 +444,12 @@ namespace UnityEngine
 			c.readyFrame = Time.frameCount + 1;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb)
+		/// <summary>Stops the behaviour's coroutines: all of them, or those started by that method name.</summary>
+		internal static void StopCoroutines(MonoBehaviour mb, string methodName = null)
 		{
 			foreach (Coroutine c in coroutines)
 			{
-				if (c.owner == mb) c.done = true;
+				if (c.owner == mb && (methodName == null || c.methodName == methodName)) c.done = true;
 			}
 		}
 
